@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api {
+	/// <summary>
+	/// ProductId names the item; RecordResolution reports how that purchase ended.
+	/// </summary>
+	public interface ICustomInAppPurchase {
+		string ProductId { get; }
+
+		void RecordResolution(PurchaseResolutionType resolution);
+	}
+}

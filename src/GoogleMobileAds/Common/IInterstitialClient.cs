@@ -1,0 +1,22 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common {
+	/// <summary>
+	/// Its load outcome arrives through the events. IsLoaded lets callers check readiness before
+	/// ShowInterstitial.
+	/// </summary>
+	internal interface IInterstitialClient {
+		event EventHandler<EventArgs> OnAdLoaded;
+		event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		event EventHandler<EventArgs> OnAdOpening;
+		event EventHandler<EventArgs> OnAdClosed;
+		event EventHandler<EventArgs> OnAdLeavingApplication;
+
+		void CreateInterstitialAd(string adUnitId);
+		void LoadAd(AdRequest request);
+		bool IsLoaded();
+		void ShowInterstitial();
+		void DestroyInterstitial();
+	}
+}

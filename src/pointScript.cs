@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class pointScript : MonoBehaviour {
+	private AudioSource ad2;
+	private AudioSource ad3;
+	private int nextPoint;
+	public static bool over;
+	LevelsHandlerScript lv;
+	GamePlayScript gm;
+
+	void OnEnable()
+	{
+        lv = FindObjectOfType<LevelsHandlerScript>();
+        gm = FindObjectOfType<GamePlayScript>();
+        ad2 = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource> ();
+		ad3 = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
+		// Re-enabling restarts progress and clears the shared over flag.
+		nextPoint = 0;
+		over = false;
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+
+		if (other.gameObject.tag == "checkPoint") {
+
+			// Disabling the collider makes each checkpoint count only once.
+			other.gameObject.GetComponent<Collider>().enabled=false;
+			LevelsHandlerScript.point++;
+			lv.EnableNextPoint();
+			
+			
+
+		}
+		
+	}
+}
