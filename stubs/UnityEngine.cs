@@ -46,7 +46,7 @@ namespace UnityEngine
                     Call(s, "Update");
             foreach (var r in routines.Where(r => r.at <= Time.time).ToList())
                 if (routines.Remove(r))
-                    Step(r.owner, r.routine);
+                    Safely(() => Step(r.owner, r.routine));
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
                 if (invokes.Remove(i))
                     Call(i.owner, i.method);
@@ -119,8 +119,21 @@ namespace UnityEngine
         static void Call(MonoBehaviour s, string method, params object[] args)
         {
             if (!s.destroyed)
-                s.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    ?.Invoke(s, BindingFlags.DoNotWrapExceptions, null, args, null);
+                Safely(() => s.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    ?.Invoke(s, BindingFlags.DoNotWrapExceptions, null, args, null));
+        }
+
+        /// <summary>As in Unity, a script's exception is logged and the frame goes on.</summary>
+        static void Safely(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
+            }
         }
     }
 
