@@ -31,6 +31,20 @@ public class GamePlayScript : MonoBehaviour
         StartCoroutine(ShowStartText());
     }
 
+    void Update()
+    {
+        // The clock runs from the end of the countdown until the race is won or lost.
+        if (GameStart && !GameComplete)
+        {
+            currentTime -= Time.deltaTime;
+            TimeText.text = ToMinuteSeconds(currentTime);
+            if (currentTime <= 0)
+            {
+                ShowGameOver();
+            }
+        }
+    }
+
     IEnumerator ShowStartText()
     {
         StartText.text = "3";

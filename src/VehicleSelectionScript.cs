@@ -32,7 +32,7 @@ public class VehicleSelectionScript : MonoBehaviour {
 		HideAllVehicles ();
 		Vehicles [0].SetActive (true);
 		// An unset Cash key reads as 0.
-		cashText.text = " " + PlayerPrefs.GetFloat ("Cash");
+		cashText.text = " " + PlayerPrefs.GetInt ("Cash");
 		PlayerPrefs.SetInt ("Vehicle" + 0 + "Status", 1);
 		for (int i = 0; i < Vehicles.Length; i++) {
 			if (PlayerPrefs.GetInt ("Vehicle"+i+"Status") == 1) {
@@ -220,7 +220,7 @@ public class VehicleSelectionScript : MonoBehaviour {
 	/// </summary>
 	public void BuyButtonClicked()
 	{
-		float cash =  PlayerPrefs.GetFloat ("Cash");
+		int cash =  PlayerPrefs.GetInt ("Cash");
 		if (cash >= VehiclePrices [DefaultVehicle - 2]) {
 			BuyDialog.SetActive (true);
 		} else {
@@ -243,9 +243,9 @@ public class VehicleSelectionScript : MonoBehaviour {
 		BuyDialog.SetActive (false);
 		PlayerPrefs.SetInt ("Vehicle" + DefaultVehicle + "Status", 1);
 		// Cash is read again from PlayerPrefs at confirm time.
-		float cash =  PlayerPrefs.GetFloat ("Cash");
+		int cash =  PlayerPrefs.GetInt ("Cash");
 		cash = cash - VehiclePrices [DefaultVehicle - 2];
-		PlayerPrefs.SetFloat ("Cash", cash);
+		PlayerPrefs.SetInt ("Cash", cash);
 		BuyButton.SetActive (false);
 		cashText.text = cash + string.Empty;
 		VehiclePriceText.text = string.Empty;

@@ -284,4 +284,45 @@ public class JobTests
         Assert.Single(Engine.Objects, g => g.name == "MainmenuSound");
         Assert.Equal(0.5f, music.GetComponent<AudioSource>().volume);
     }
+
+    [Fact]
+    public void GarageBuying()
+    {
+        Run("pref Cash 150", "load VehicleSelection");
+        Assert.Equal(" 150", Text("Cash"));
+        Run("click right", "click BuyButton", "click Confirm");
+        Assert.Equal(50, PlayerPrefs.GetInt("Cash"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Vehicle2Status"));
+        Assert.Equal("50", Text("Cash"));
+        Assert.True(Active("SelectButton"));
+        Run("click right", "click BuyButton");
+        Assert.True(Active("NotEnoughCashDialog"));
+        Assert.False(Active("BuyDialog"));
+    }
+
+    [Fact]
+    public void LevelClock()
+    {
+        Run("pref C_Level 1", "pref SelectedVehicle 1", "load Level1", "wait 3");
+        Assert.Equal("", Text("Time"));
+        Run("wait 1");
+        Assert.Equal("0 : 59", Text("Time"));
+        Run("wait 58.875");
+        Assert.False(Active("FailedImage"));
+        Run("wait 0.125");
+        Assert.Equal("0 : 00", Text("Time"));
+        Assert.True(Active("FailedImage"));
+        Assert.False(Active("Controls"));
+        Run("wait 3");
+        Assert.True(Active("FailDialog"));
+
+        // FailDialog's Restart: a clean countdown, then pausing stops the clock.
+        Run("click Restart", "wait 4", "click Pause", "wait 1");
+        Assert.Equal("0 : 59", Text("Time"));
+
+        Run("click Restart", "wait 3", "touch Player Finish");
+        string won = Text("Time");
+        Run("wait 2");
+        Assert.Equal(won, Text("Time"));
+    }
 }
