@@ -82,7 +82,7 @@ public static class Program
     static void Show()
     {
         Console.WriteLine($"scene {Engine.Scenes[Engine.Loaded].name} ({Engine.Loaded}), timeScale {Time.timeScale}");
-        var active = Engine.Objects.Where(g => g.activeInHierarchy).ToList();
+        var active = Engine.Active().ToList();
         Console.WriteLine("active: " + string.Join(" ", active.Select(g => g.name)));
         foreach (var text in active.Select(g => g.GetComponent<Text>()).Where(t => t != null))
             Console.WriteLine($"text {text.name}: {text.text}");
