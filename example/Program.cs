@@ -49,16 +49,16 @@ public static class Program
 
     static void Click(string name)
     {
-        var buttons = Engine.Objects.Where(g => g.name == name && g.GetComponent<Button>() != null).ToList();
-        var button = buttons.FirstOrDefault(g => g.activeInHierarchy) ?? buttons.FirstOrDefault();
+        var buttons = Engine.Objects.Select(g => g.GetComponent<Button>()).Where(b => b?.name == name).ToList();
+        var button = buttons.FirstOrDefault(b => b.gameObject.activeInHierarchy) ?? buttons.FirstOrDefault();
         if (button == null)
             Console.WriteLine("no button " + name);
-        else if (!button.activeInHierarchy)
+        else if (!button.gameObject.activeInHierarchy)
             Console.WriteLine(name + " is not active");
-        else if (!button.GetComponent<Button>().enabled)
+        else if (!button.enabled)
             Console.WriteLine(name + " is disabled");
         else
-            button.GetComponent<Button>().onClick();
+            button.onClick();
     }
 
     static GameObject Named(string name) => GameObject.Find(name) ?? GameObject.FindGameObjectWithTag(name);
