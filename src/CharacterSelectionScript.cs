@@ -24,7 +24,7 @@ public class CharacterSelectionScript : MonoBehaviour
     public GameObject[] Vehicles,CharacterInfo;
     void Awake()
     {
-        PlayerPrefs.SetInt("SelectedVehicle", 1);
+        PlayerPrefs.SetInt("SelectedVehicle", 0);
         DefaultVehicle = 0;
         // Pausing a level sets timeScale to 0, and that value carries over between scenes; without
         // this reset the WaitForSeconds calls in ShowLoading would never finish.

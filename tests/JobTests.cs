@@ -96,8 +96,9 @@ public class JobTests
     [Fact]
     public void ShopSelect()
     {
-        Run("load CharacterSelection", "click Back");
+        Run("pref SelectedVehicle 2", "load CharacterSelection", "click Back");
         Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(0, PlayerPrefs.GetInt("SelectedVehicle"));
         Run("load CharacterSelection", "click SelectButton", "wait 0.75");
         Assert.True(Active("Loading"));
         Assert.DoesNotContain("Interstitial", output.ToString());
