@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class pointScript : MonoBehaviour {
-	private AudioSource ad2;
-	private AudioSource ad3;
+	private AudioSource winSound;
+	private AudioSource loseSound;
 	private int nextPoint;
 	public static bool over;
 	LevelsHandlerScript lv;
@@ -12,8 +12,8 @@ public class pointScript : MonoBehaviour {
 	{
         lv = FindObjectOfType<LevelsHandlerScript>();
         gm = FindObjectOfType<GamePlayScript>();
-        ad2 = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource> ();
-		ad3 = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
+        winSound = GameObject.Find ("winerSoundEffect").GetComponent<AudioSource> ();
+		loseSound = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
 		// Re-enabling restarts progress and clears the shared over flag.
 		nextPoint = 0;
 		over = false;
