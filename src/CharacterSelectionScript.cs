@@ -39,7 +39,7 @@ public class CharacterSelectionScript : MonoBehaviour
             if (PlayerPrefs.GetInt("Vehicle" + a + "Status") == 1)
             {
                 Locked.SetActive(false);
-                VehiclePriceText.text = string.Empty; ;
+                VehiclePriceText.text = string.Empty;
             }
         }
     }
@@ -212,7 +212,6 @@ public class CharacterSelectionScript : MonoBehaviour
         if (v == 1 || DefaultVehicle == 1)
         {
             PlayerPrefs.SetInt("SelectedVehicle", DefaultVehicle);
-            int lvl = PlayerPrefs.GetInt("C_Level");
             StartCoroutine(ShowLoading());
 
         }
